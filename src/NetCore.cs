@@ -77,13 +77,14 @@ namespace Unsplash4Win
             ServicePointManager.DefaultConnectionLimit = 10;
             // TLS1.2
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            var request = WebRequest.Create(url) as HttpWebRequest;
-            request.KeepAlive = false; //关闭长连接
-            request.Timeout = 15000;
+            HttpWebRequest request = null;
             try
             {
                 // Any error status or timeout lands in the catch below and returns "error", so
                 // callers compare against that text.
+                request = WebRequest.Create(url) as HttpWebRequest;
+                request.KeepAlive = false; //关闭长连接
+                request.Timeout = 15000;
                 var response = request.GetResponse() as HttpWebResponse;
                 Stream responseStream = response.GetResponseStream();
                 // FileMode.Create overwrites an earlier image at the same path.
@@ -106,7 +107,7 @@ namespace Unsplash4Win
             }
             catch (Exception)
             {
-                request.Abort();
+                if (request != null) request.Abort();
                 request = null;
                 return "error";
             }
