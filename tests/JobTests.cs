@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -114,6 +115,16 @@ namespace Unsplash4Win.Tests
             return File.ReadAllText(Path.Combine(Home, "unsplash.log"));
         }
 
+        static string Run(string file, string arguments)
+        {
+            using (var process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
         [Test]
         public void Start_AppliesSavedSettings_StartsTimer_AndRefreshes()
         {
@@ -222,6 +233,62 @@ namespace Unsplash4Win.Tests
             Assert.That(Get<string>("lorvoto"), Is.EqualTo("1"));
             Handle("ntiMain_BalloonTipClicked", EventArgs.Empty);
             Assert.That(Get<string>("lorvoto"), Is.EqualTo("0"));
+        }
+
+        [Test]
+        public void Browse_PutsTheChosenFolderInThePath_OrThePicturesFolderWhenCancelled()
+        {
+            Open();
+            Click("tsmiSetting");
+            string chosen = Directory.CreateDirectory(Path.Combine(Home, "chosen")).FullName;
+            bool accept = false;
+            // The dialog is modal: the timer ticks inside its loop, chooses the folder in its tree
+            // and accepts, or cancels.
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var tree = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<TreeView>()).FirstOrDefault();
+                if (tree == null)
+                    return;
+                timer.Stop();
+                var dialog = tree.FindForm();
+                if (accept)
+                    tree.GetType().GetProperty("SelectedPath").SetValue(tree, chosen);
+                (accept ? dialog.AcceptButton : dialog.CancelButton).PerformClick();
+            };
+
+            timer.Start();
+            Get<Button>("btnBrowser").PerformClick();
+            Assert.That(Get<TextBox>("txtPath").Text, Is.EqualTo(Home + @"\Pictures\Unsplash"));
+
+            accept = true;
+            timer.Start();
+            Get<Button>("btnBrowser").PerformClick();
+            Assert.That(Get<TextBox>("txtPath").Text, Is.EqualTo(chosen));
+        }
+
+        [Test]
+        public void Exit_FromTheTrayMenu_EndsTheProgramWithCodeZero()
+        {
+            // The icons of the forms that the other tests closed stay in trayer's panel, 1 pixel wide.
+            Func<string> icons = () => Regex.Match(Run("xwininfo", "-tree -name panel"), @"\d+ child").Value;
+            string before = icons();
+            var program = Process.Start(new ProcessStartInfo("mono", "bin/Release/Unsplash4Win.exe") { UseShellExecute = false });
+            try
+            {
+                var end = DateTime.Now.AddSeconds(20);
+                while (icons() == before && DateTime.Now < end)
+                    Thread.Sleep(100);
+                // A right click on the icon opens the tray menu; Up and Return pick its last item.
+                Run("xdotool", string.Format("mousemove {0} 16 click 3 sleep 1 key Up Return", ScreenSize.Width - 12));
+                Assert.That(program.WaitForExit(5000), Is.True, "still running");
+                Assert.That(program.ExitCode, Is.EqualTo(0));
+            }
+            finally
+            {
+                if (!program.HasExited)
+                    program.Kill();
+            }
         }
 
         [Test]
