@@ -78,6 +78,8 @@ namespace Unsplash4Win
             // TLS1.2
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             HttpWebRequest request = null;
+            HttpWebResponse response = null;
+            Stream stream = null;
             try
             {
                 // Any error status or timeout lands in the catch below and returns "error", so
@@ -85,10 +87,10 @@ namespace Unsplash4Win
                 request = WebRequest.Create(url) as HttpWebRequest;
                 request.KeepAlive = false; //关闭长连接
                 request.Timeout = 15000;
-                var response = request.GetResponse() as HttpWebResponse;
+                response = request.GetResponse() as HttpWebResponse;
                 Stream responseStream = response.GetResponseStream();
                 // FileMode.Create overwrites an earlier image at the same path.
-                Stream stream = new FileStream(path, FileMode.Create, FileAccess.Write);
+                stream = new FileStream(path, FileMode.Create, FileAccess.Write);
                 byte[] bArr = new byte[1024];
                 int size = responseStream.Read(bArr, 0, (int)bArr.Length);
                 while (size > 0)
@@ -107,6 +109,8 @@ namespace Unsplash4Win
             }
             catch (Exception)
             {
+                if (stream != null) stream.Close();
+                if (response != null) response.Close();
                 if (request != null) request.Abort();
                 request = null;
                 return "error";

@@ -42,6 +42,7 @@ namespace Unsplash4Win
             // The registry values are written before the call below so the refresh sees the new
             // layout.
             key.SetValue("Wallpaper", path);
+            key.Close();
             // SPIF_UPDATEINIFILE keeps the change; SPIF_SENDWININICHANGE notifies open windows.
             SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, path, SPIF_UPDATEINIFILE | SPIF_SENDWININICHANGE);
             return path;
