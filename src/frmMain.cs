@@ -196,19 +196,28 @@ namespace Unsplash4Win
             if (rbtnThird.Checked == true)
             {
                 // Timestamp name such as 20240105093012.jpg; a second save within the same second
-                // makes File.Copy throw because the target exists.
+                // finds the target taken, and a save before the first photo finds no file: both
+                // show the error balloon.
                 string fileName = DateTime.Now.ToString("yyyyMMddHHmmss");
                 string sPath = txtPath.Text + "/" + fileName + ".jpg";
-                System.IO.File.Copy(tPath + "\\unsplash4win.jpg", sPath);
+                try
+                {
+                    System.IO.File.Copy(tPath + "\\unsplash4win.jpg", sPath);
+                }
+                catch
+                {
+                    ntiMain.ShowBalloonTip(3000, "下载线程错误", "请稍候重试!", ToolTipIcon.Error);
+                    return;
+                }
                 lorvoto = "2";
                 ntiMain.ShowBalloonTip(3000, "图片下载完成", "点击打开保存目录", ToolTipIcon.Info);
                 return;
             }
             else
             {
-                // ourl is non-null after any run of the wallpaper worker, even the third-party
-                // one, because that worker sets it to "".
-                if (ourl != null)
+                // ourl holds a URL only after an official refresh; after a third-party one it is
+                // "" and after a failed redirect "error", and the current photo is copied instead.
+                if (!string.IsNullOrEmpty(ourl) && ourl != "error")
                 {
                     while (!bgwDownload.IsBusy)
                     {
@@ -219,7 +228,15 @@ namespace Unsplash4Win
                 {
                     string fileName = DateTime.Now.ToString("yyyyMMddHHmmss");
                     string sPath = txtPath.Text + "/" + fileName + ".jpg";
-                    System.IO.File.Copy(tPath + "/unsplash4win.jpg", sPath);
+                    try
+                    {
+                        System.IO.File.Copy(tPath + "/unsplash4win.jpg", sPath);
+                    }
+                    catch
+                    {
+                        ntiMain.ShowBalloonTip(3000, "下载线程错误", "请稍候重试!", ToolTipIcon.Error);
+                        return;
+                    }
                     lorvoto = "2";
                     ntiMain.ShowBalloonTip(3000, "图片下载完成", "点击打开保存目录", ToolTipIcon.Info);
                 }

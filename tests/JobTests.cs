@@ -180,6 +180,8 @@ namespace Unsplash4Win.Tests
         public void Save_CopiesTheThirdPartyPhoto_AndDownloadsTheOfficialOne()
         {
             Open();
+            Click("tsmiDownload");
+            Assert.That(Directory.GetFiles(folder), Is.Empty, "no photo yet");
             Click("tsmiRefresh");
             Click("tsmiDownload");
             string copy = Directory.GetFiles(folder).Single();
@@ -187,7 +189,12 @@ namespace Unsplash4Win.Tests
             Assert.That(File.ReadAllBytes(copy), Is.EqualTo(File.ReadAllBytes(TempFile)));
             Assert.That(Get<string>("lorvoto"), Is.EqualTo("2"), "the balloon click opens the save folder");
 
+            // The official source chosen after a third-party refresh still saves the current photo.
+            File.Delete(copy);
             Get<RadioButton>("rbtnOfficial").Checked = true;
+            Click("tsmiDownload");
+            Assert.That(File.ReadAllBytes(Directory.GetFiles(folder).Single()), Is.EqualTo(File.ReadAllBytes(TempFile)));
+
             Click("tsmiRefresh");
             Click("tsmiDownload");
             Assert.That(Wait("bgwDownload"), Is.Null);
