@@ -362,10 +362,12 @@ namespace Unsplash4Win
 
         private void btnBrowser_Click(object sender, EventArgs e)
         {
-            fbdBrowser.ShowDialog();
+            // A cancel keeps the path shown.
+            if (fbdBrowser.ShowDialog() != DialogResult.OK)
+                return;
             txtPath.Text = fbdBrowser.SelectedPath.ToString();
-            // An empty path comes back when the dialog is cancelled; the Pictures\Unsplash folder
-            // under the profile is used instead.
+            // An empty path comes back when no file system folder is chosen; the
+            // Pictures\Unsplash folder under the profile is used instead.
             if (txtPath.Text == "")
             {
                 txtPath.Text = Environment.GetEnvironmentVariable("USERPROFILE") + "\\Pictures\\Unsplash";

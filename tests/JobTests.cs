@@ -243,7 +243,7 @@ namespace Unsplash4Win.Tests
         }
 
         [Test]
-        public void Browse_PutsTheChosenFolderInThePath_OrThePicturesFolderWhenCancelled()
+        public void Browse_PutsTheChosenFolderInThePath_AndKeepsThePathWhenCancelled()
         {
             Open();
             Click("tsmiSetting");
@@ -266,7 +266,7 @@ namespace Unsplash4Win.Tests
 
             timer.Start();
             Get<Button>("btnBrowser").PerformClick();
-            Assert.That(Get<TextBox>("txtPath").Text, Is.EqualTo(Home + @"\Pictures\Unsplash"));
+            Assert.That(Get<TextBox>("txtPath").Text, Is.EqualTo(folder));
 
             accept = true;
             timer.Start();
