@@ -10,16 +10,16 @@ namespace Unsplash4Win
         /// <summary>
         /// Http301跳转
         /// </summary>
-        public static string HttpRedirect(string url, string dateStr)
+        public static string HttpRedirect(string url, string queryStr)
         {
             // Runs on every request before any connection is made.
             GC.Collect();
             ServicePointManager.DefaultConnectionLimit = 10;
             // TLS1.2
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            // dateStr, when given, is added as a query string after "?"; "" leaves the URL
+            // queryStr, when given, is added as a query string after "?"; "" leaves the URL
             // unchanged.
-            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url + (dateStr == "" ? "" : "?") + dateStr);
+            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url + (queryStr == "" ? "" : "?") + queryStr);
             request.KeepAlive = false;
             // Redirects are not followed, so the target stays in the Location header and is
             // returned instead of being fetched.
@@ -29,9 +29,9 @@ namespace Unsplash4Win
             try
             {
                 // A missing Location header returns null; any exception returns "error".
-                HttpWebResponse htmlText = (HttpWebResponse)request.GetResponse();
-                string result = htmlText.Headers["Location"];
-                htmlText.Close();
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                string result = response.Headers["Location"];
+                response.Close();
                 request.Abort();
                 request = null;
                 return result;
@@ -47,13 +47,13 @@ namespace Unsplash4Win
         /// <summary>
         /// HttpGet
         /// </summary>
-        public static string HttpGet(string url, string dateStr)
+        public static string HttpGet(string url, string queryStr)
         {
             GC.Collect();
             ServicePointManager.DefaultConnectionLimit = 10;
             // TLS1.2
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url + (dateStr == "" ? "" : "?") + dateStr);
+            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url + (queryStr == "" ? "" : "?") + queryStr);
             request.Method = "GET";
             request.ContentType = "text/html;charset=UTF-8";
             // There is no try, so network or HTTP errors go to the caller as exceptions.

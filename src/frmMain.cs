@@ -395,10 +395,10 @@ namespace Unsplash4Win
                 ourl = tUrl;
             }
 
-            string thehtml = NetCore.HttpDownload(tUrl, tFile);
+            string tmpDown = NetCore.HttpDownload(tUrl, tFile);
             // A failed redirect yields "error", which then fails the download and reaches the
             // error balloon.
-            if (thehtml != "error" && System.IO.File.Exists(tFile))
+            if (tmpDown != "error" && System.IO.File.Exists(tFile))
             {
                 // set wallpaper
                 SetWallpaper.SetWP((SetWallpaper.Style)Enum.Parse(typeof(SetWallpaper.Style), cboPosition.SelectedValue.ToString()), tFile);
