@@ -22,7 +22,7 @@ namespace Unsplash4Win
 
         public static string MonitorNum()
         {
-            return ((Screen.AllScreens).Length).ToString();
+            return Screen.AllScreens.Length.ToString();
         }
 
         public static Size Resolution()

@@ -92,11 +92,11 @@ namespace Unsplash4Win
                 // FileMode.Create overwrites an earlier image at the same path.
                 stream = new FileStream(path, FileMode.Create, FileAccess.Write);
                 byte[] bArr = new byte[1024];
-                int size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                int size = responseStream.Read(bArr, 0, bArr.Length);
                 while (size > 0)
                 {
                     stream.Write(bArr, 0, size);
-                    size = responseStream.Read(bArr, 0, (int)bArr.Length);
+                    size = responseStream.Read(bArr, 0, bArr.Length);
                 }
                 stream.Close();
                 responseStream.Close();

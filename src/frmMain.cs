@@ -169,7 +169,7 @@ namespace Unsplash4Win
             // Drops ".jpg" and anything after it, then adds ".jpg" back, so the name never gets a
             // doubled extension.
             string[] listStr = Regex.Split(aname, ".jpg", RegexOptions.IgnoreCase);
-            string picName = listStr[0].ToString();
+            string picName = listStr[0];
             string sFile = txtPath.Text + "\\" + picName + ".jpg";
             string tmpDown = NetCore.HttpDownload(result, sFile);
             if (tmpDown != "error" && tmpDown != null)
@@ -301,7 +301,7 @@ namespace Unsplash4Win
             }
             catch (Exception ex)
             {
-                ntiMain.ShowBalloonTip(2000, "Unsplash4Win", ex.Message.ToString(), ToolTipIcon.Error);
+                ntiMain.ShowBalloonTip(2000, "Unsplash4Win", ex.Message, ToolTipIcon.Error);
             }
 
             string sTime = nudMinute.Value.ToString();
@@ -365,7 +365,7 @@ namespace Unsplash4Win
             // A cancel keeps the path shown.
             if (fbdBrowser.ShowDialog() != DialogResult.OK)
                 return;
-            txtPath.Text = fbdBrowser.SelectedPath.ToString();
+            txtPath.Text = fbdBrowser.SelectedPath;
             // An empty path comes back when no file system folder is chosen; the
             // Pictures\Unsplash folder under the profile is used instead.
             if (txtPath.Text == "")
