@@ -31,8 +31,8 @@ namespace Unsplash4Win
         /// Set only when the official source is used; the third-party source leaves it empty.
         /// </summary>
         private string ourl;
-        private string result;
-        private string aname;
+        private string downUrl;
+        private string downName;
 
         /// <summary>
         /// Lets OnActivated hide the window only on the first activation.
@@ -163,15 +163,15 @@ namespace Unsplash4Win
             Regex reg = new Regex(@".+[^\s]*/([^\s]*)(?=\?)", RegexOptions.IgnoreCase);
             foreach (Match m in reg.Matches(ourl))
             {
-                result = m.Groups[0].Value;
-                aname = m.Groups[1].Value;
+                downUrl = m.Groups[0].Value;
+                downName = m.Groups[1].Value;
             }
             // Drops ".jpg" and anything after it, then adds ".jpg" back, so the name never gets a
             // doubled extension.
-            string[] listStr = Regex.Split(aname, ".jpg", RegexOptions.IgnoreCase);
+            string[] listStr = Regex.Split(downName, ".jpg", RegexOptions.IgnoreCase);
             string picName = listStr[0];
             string sFile = txtPath.Text + "\\" + picName + ".jpg";
-            string tmpDown = NetCore.HttpDownload(result, sFile);
+            string tmpDown = NetCore.HttpDownload(downUrl, sFile);
             if (tmpDown != "error" && tmpDown != null)
             {
                 lorvoto = "2";
